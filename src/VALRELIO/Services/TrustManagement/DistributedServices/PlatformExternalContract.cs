@@ -4,6 +4,7 @@ using System.Linq;
 using VALRELIO.Services.TrustManagement.Entities;
 using VALRELIO.Runtime.Biz.Service;
 using VALRELIO.Services.TrustManagement.Services;
+using VALRELIO.Services.TrustManagement.Biz.PlatformCriterias;
 using VALRELIO.Services.TrustManagement.DistributedServices.DTO;
 
 namespace VALRELIO.Services.TrustManagement.DistributedServices

@@ -1,0 +1,16 @@
+using System;
+using VALRELIO.Services.TrustManagement.Entities;
+
+namespace VALRELIO.Services.TrustManagement.Biz.PlatformCriterias
+{
+    /// <summary>
+    /// 本地平台
+    /// </summary>
+    public class LocalPlatformCriteria
+    {
+        public Func<Platform, bool> GetCriteria()
+        {
+            return p => p.IsLocal;
+        }
+    }
+}

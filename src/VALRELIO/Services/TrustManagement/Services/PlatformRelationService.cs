@@ -1,0 +1,16 @@
+using VALRELIO.Runtime.Biz.Service;
+using VALRELIO.Services.TrustManagement.Entities;
+
+namespace VALRELIO.Services.TrustManagement.Services
+{
+    /// <summary>
+    /// 平台关系服务
+    /// </summary>
+    public class PlatformRelationService : EntityService<PlatformRelation>, IPlatformRelationService
+    {
+        public PlatformRelationService(XmlEntityStore store)
+            : base(store, "ID")
+        {
+        }
+    }
+}
