@@ -15,7 +15,7 @@ using VALRELIO.Services.TrustManagement.Entities;
 namespace VALRELIO.Services.TrustManagement.Tests
 {
     /// <summary>
-    /// 宿主（J0）与平台间经 HTTP 转发的调用（J6、J8）：两个宿主进程，信任中心 TC 与平台 P
+    /// 宿主与平台间经 HTTP 转发的调用：两个宿主进程，信任中心 TC 与平台 P
     /// </summary>
     public class HostTests : IDisposable
     {

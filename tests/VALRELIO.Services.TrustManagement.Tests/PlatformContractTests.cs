@@ -9,7 +9,7 @@ using VALRELIO.Services.TrustManagement.Services;
 namespace VALRELIO.Services.TrustManagement.Tests
 {
     /// <summary>
-    /// IPlatformContract 的各项工作（J1–J10），在测试写的数据上
+    /// IPlatformContract 的各项工作，在测试写的数据上
     /// </summary>
     public class PlatformContractTests
     {

@@ -7,7 +7,7 @@ using VALRELIO.Services.TrustManagement.Entities;
 namespace VALRELIO.Services.TrustManagement.Tests
 {
     /// <summary>
-    /// IPlatformExternalContract 的各项工作（J11、J12）
+    /// IPlatformExternalContract 的各项工作
     /// </summary>
     public class PlatformExternalContractTests
     {
