@@ -25,8 +25,7 @@ namespace VALRELIO.Services.TrustManagement.DistributedServices
                 _platFormDTO.PlatformName = _platform.PlatformName;
                 _platFormDTO.IsTrustCenter = _platform.IsTrustCenter;
 
-                IPlatformService _platFormService2 = ServiceFactory.GetService<IPlatformService>();
-                PlatformWithState[] p = _platFormService2.QueryPlatforms(_platform.PlatformCode);
+                PlatformWithState[] p = _platFormService.QueryPlatforms(_platform.PlatformCode);
 
                 var relationPlatFormList = from m in p
                                            where m.RelationState == (int)PlatformRelationState.AllowState
