@@ -156,12 +156,12 @@ namespace VALRELIO.Services.TrustManagement.DistributedServices
         /// <summary>
         /// 更新平台关系状态
         /// </summary>
-        /// <param name="requestPlatID"></param>
-        /// <param name="replayPlatID"></param>
+        /// <param name="requestPlatCode"></param>
+        /// <param name="replayPlatCode"></param>
         /// <returns></returns>
-        public bool ChangeLocalRelationState(string requestPlatID, string replayPlatID)
+        public bool ChangeLocalRelationState(string requestPlatCode, string replayPlatCode)
         {
-            RequestReplyCodeCriteria _plateformRelationCriteria = new RequestReplyCodeCriteria(requestPlatID, replayPlatID);
+            RequestReplyCodeCriteria _plateformRelationCriteria = new RequestReplyCodeCriteria(requestPlatCode, replayPlatCode);
             IPlatformRelationService _platformRelationService = ServiceFactory.GetService<IPlatformRelationService>();
             IList<PlatformRelation> _plateformRelationLists = _platformRelationService.GetEntityList(_plateformRelationCriteria.GetCriteria());
 
@@ -175,24 +175,24 @@ namespace VALRELIO.Services.TrustManagement.DistributedServices
         /// <summary>
         /// 申请、应答平台受信任状态改变注册到信任中心+请求方本地
         /// </summary>
-        /// <param name="requestPlatID"></param>
-        /// <param name="replayPlatID"></param>
+        /// <param name="requestPlatCode"></param>
+        /// <param name="replayPlatCode"></param>
         /// <returns></returns>
-        public bool ChangeTrustCenterRelationState(string requestPlatID, string replayPlatID)
+        public bool ChangeTrustCenterRelationState(string requestPlatCode, string replayPlatCode)
         {
             IPlatformService _platFormService =
                     ServiceFactory.GetService<IPlatformService>();
             bool flag;
-            flag = this.ChangeLocalRelationState(requestPlatID, replayPlatID);
+            flag = this.ChangeLocalRelationState(requestPlatCode, replayPlatCode);
             //判断自己是否有信任中心
-            if (!_platFormService.GetEntityByPlatformCode(requestPlatID).IsTrustCenter)
+            if (!_platFormService.GetEntityByPlatformCode(requestPlatCode).IsTrustCenter)
             {
                 LocalPlatformService.PlatformContractClient client = new LocalPlatformService.PlatformContractClient(
                    new System.ServiceModel.BasicHttpBinding(),
-                   new System.ServiceModel.EndpointAddress(_platFormService.GetEntityByPlatformCode(requestPlatID).PlatformInternet + _platFormServiceUrl)
+                   new System.ServiceModel.EndpointAddress(_platFormService.GetEntityByPlatformCode(requestPlatCode).PlatformInternet + _platFormServiceUrl)
                    );
 
-                flag = client.ChangeLocalRelationState(requestPlatID, replayPlatID);
+                flag = client.ChangeLocalRelationState(requestPlatCode, replayPlatCode);
             }
 
             return flag;
