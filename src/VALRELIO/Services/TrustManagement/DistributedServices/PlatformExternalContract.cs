@@ -33,14 +33,14 @@ namespace VALRELIO.Services.TrustManagement.DistributedServices
 
                 foreach (var info in relationPlatFormList)
                 {
-                    PlatformDTO _platFormDTO2 = new PlatformDTO();
-                    _platFormDTO2.PlatformInternet = info.PlatformInternet;
-                    _platFormDTO2.PlatformIntranet = info.PlatformIntranet;
-                    _platFormDTO2.TrustCenterWebSite = info.TrustCenterWebSite;
-                    _platFormDTO2.PlatformCode = info.PlatformCode;
-                    _platFormDTO2.PlatformName = info.PlatformName;
+                    PlatformDTO _relationPlatFormDTO = new PlatformDTO();
+                    _relationPlatFormDTO.PlatformInternet = info.PlatformInternet;
+                    _relationPlatFormDTO.PlatformIntranet = info.PlatformIntranet;
+                    _relationPlatFormDTO.TrustCenterWebSite = info.TrustCenterWebSite;
+                    _relationPlatFormDTO.PlatformCode = info.PlatformCode;
+                    _relationPlatFormDTO.PlatformName = info.PlatformName;
 
-                    _platFormDTO.RelationPlatforms.Add(_platFormDTO2);
+                    _platFormDTO.RelationPlatforms.Add(_relationPlatFormDTO);
                 }
                 return _platFormDTO;
             }
